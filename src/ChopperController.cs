@@ -226,7 +226,7 @@ public class ChopperController : MonoBehaviour
 		altitudeSpeed = transform.InverseTransformDirection(GetComponent<Rigidbody>().velocity).y;
 		yawSpeed = transform.InverseTransformDirection(GetComponent<Rigidbody>().angularVelocity).y;
 		pitchSpeed = transform.InverseTransformDirection(GetComponent<Rigidbody>().angularVelocity).x;
-		rollSpeed = transform.InverseTransformDirection(GetComponent<Rigidbody>().angularVelocity).x;
+		rollSpeed = transform.InverseTransformDirection(GetComponent<Rigidbody>().angularVelocity).z;
 
 			//Players inputs are accepted
 			motorInput = Mathf.Clamp(ControlFreak2.CF2Input.GetAxis("Vertical"), -0.01f, 0.45f);

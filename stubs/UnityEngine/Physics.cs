@@ -94,7 +94,8 @@ namespace UnityEngine
 			return Math.Abs(d.x) <= size.x / 2 && Math.Abs(d.z) <= size.z / 2 && d.y >= -size.y / 2 && d.y <= size.y / 2 + above;
 		}
 
-		// The distance along the ray at which it goes into the box, or -1 if it doesn't.
+		// The distance along the ray at which it goes into the box from outside or from its surface,
+		// or -1 if it doesn't.
 		internal float Enter(Vector3 origin, Vector3 direction)
 		{
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
@@ -112,7 +113,7 @@ namespace UnityEngine
 				near = Math.Max(near, Math.Min(t1, t2));
 				far = Math.Min(far, Math.Max(t1, t2));
 			}
-			return near > 0 && near <= far ? near : -1;
+			return near >= 0 && near <= far ? near : -1;
 		}
 	}
 
