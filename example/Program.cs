@@ -54,7 +54,7 @@ public static class Program
 	}
 
 	// One tenth of a second of the player's hands on the stick: throttle up, turn to the pad, fly
-	// there nose down, slow down nose up, and set down on it.
+	// there nose down, let go to slow down, and set down on it.
 	static string Fly(Vector3 pad)
 	{
 		Transform chopper = body.transform;
@@ -83,7 +83,6 @@ public static class Program
 		CF2Input.SetAxis("Mouse Y", pitch);
 		CF2Input.SetAxis("Mouse X", roll);
 		CF2Input.SetAxis("Horizontal", yaw);
-		if (Environment.GetEnvironmentVariable("TRACE") != null) Console.WriteLine("trace " + Time.time.ToString("0.0") + " " + phase + " pos " + chopper.position + " v " + body.velocity + " speed " + speed.ToString("0.0") + " turn " + turn.ToString("0") + " pitch " + chopper.GetComponent<ChopperController>().pitchAngle.ToString("0.0") + " roll " + chopper.GetComponent<ChopperController>().rollAngle.ToString("0.0") + " in " + pitch + "," + roll);
 		return phase;
 	}
 
