@@ -163,15 +163,14 @@ namespace UnityEngine
 		public float r, g, b, a;
 		readonly string name;
 
-		public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; name = null; }
-		Color(float r, float g, float b, string name) : this(r, g, b) { this.name = name; }
+		Color(float r, float g, float b, string name) { this.r = r; this.g = g; this.b = b; a = 1; this.name = name; }
 
 		public static Color white { get { return new Color(1, 1, 1, "white"); } }
 		public static Color yellow { get { return new Color(1, 0.92f, 0.016f, "yellow"); } }
 		public static Color red { get { return new Color(1, 0, 0, "red"); } }
 		public static Color blue { get { return new Color(0, 0, 1, "blue"); } }
 
-		public override string ToString() { return name ?? "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }
+		public override string ToString() { return name; }
 	}
 
 	public struct Rect
