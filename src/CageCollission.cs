@@ -21,6 +21,6 @@ public class CageCollission : MonoBehaviour {
 		ChopperController._instance.EngineCrash.GetComponent<AudioSource>().clip = ChopperController._instance.EngineCrashSound;
 		ChopperController._instance.EngineCrash.GetComponent<AudioSource>().Play();
 		ChopperController._instance.EngineCrash.GetComponent<AudioSource>().pitch = Random.Range (0.8f, 1.2f);
-		Destroy (ChopperController._instance.EngineCrash, ChopperController._instance.EngineCrashSound.length);
+		Destroy (ChopperController._instance.EngineCrash, ChopperController._instance.EngineCrashSound.length / ChopperController._instance.EngineCrash.GetComponent<AudioSource>().pitch);
 	}
 }

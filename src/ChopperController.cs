@@ -542,7 +542,7 @@ public class ChopperController : MonoBehaviour
 			EngineCrash.GetComponent<AudioSource>().clip = EngineCrashSound;
 			EngineCrash.GetComponent<AudioSource>().Play();
 			EngineCrash.GetComponent<AudioSource>().pitch = Random.Range (0.8f, 1.2f);
-			Destroy (EngineCrash, EngineCrashSound.length);
+			Destroy (EngineCrash, EngineCrashSound.length / EngineCrash.GetComponent<AudioSource>().pitch);
 		}
 	}
 }

@@ -74,8 +74,6 @@ void Start()
 	}
 
 	IEnumerator RestartChopper(float timer){
-		// A trigger can start a second coroutine while one runs; the flag check happens only at
-		// start.
 		if (restartingNow == true) {
 			//yield on a new YieldInstruction that waits for 'timer' seconds
 			yield return new WaitForSeconds (timer);
@@ -86,6 +84,12 @@ void Start()
 			GetComponent<Rigidbody>().isKinematic = true; 
 			transform.position = chopperSpawnLocation; 
 			transform.rotation = chopperSpawnRotation;
+			// A chopper that was destroyed comes back with full health.
+			if (hits <= 0)
+			{
+				hits = 3;
+				HeliHealth.value = hits;
+			}
 			
 			GetComponent<ChopperController>().enabled = true; 
 
@@ -101,8 +105,8 @@ void Start()
 
     void OnTriggerEnter (Collider collider) {
 		// Water or out-of-bounds triggers respawn immediately, without counting a hit or an
-		// explosion.
-		if (collider.transform.tag == "WaterLevel" || collider.transform.tag == "OutOfBounds") { 
+		// explosion, unless a respawn is already under way.
+		if ((collider.transform.tag == "WaterLevel" || collider.transform.tag == "OutOfBounds") && !restartingNow) { 
 			restartingNow = true;
 			StartCoroutine( RestartChopper(0f) );
         }

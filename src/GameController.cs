@@ -94,8 +94,8 @@ public class GameController : MonoBehaviour
 	        Timetext.text = "" + (int) Gametime;
         }
         // This check runs every frame even while timeon is false, so a level whose LevelsTime is 0
-        // fails at once.
-        if (Gametime<=0)
+        // fails at once. Fail stops time, so it runs once.
+        if (Gametime<=0 && Time.timeScale > 0)
         {
 	        Fail();
         }

@@ -47,15 +47,18 @@ public class LevelManager1 : MonoBehaviour
 		    Helireachedfun();
 	    }
 	    
-	    // Once the bucket is attached, every frame hides all controls and schedules another
-	    // Complete call 3.5 s later.
+	    // Once the bucket is attached, every frame hides all controls, and one Complete call is
+	    // scheduled 3.5 s later.
 	    if (GameController._instance.bucketattached)
 	    {
 		    for (int k = 0;k < GameController._instance.Controls.Length;k++)
 		    {
 			    GameController._instance.Controls[k].SetActive(false);
 		    }
-		    Invoke("waitcomplete",3.5f);
+		    if (!IsInvoking("waitcomplete"))
+		    {
+			    Invoke("waitcomplete",3.5f);
+		    }
 	    }
 	    // The intro camera runs for Startanimtime seconds. After that, StartAnimcomp is called
 	    // every frame until timeon is set.
@@ -89,6 +92,8 @@ public class LevelManager1 : MonoBehaviour
     }
     void Helireachedfun()
     {
+	    // Calls still queued after leaving the pad or after parking do nothing.
+	    if (!HeliReached) return;
 	    GameController._instance.parkingslider.gameObject.SetActive(true);
 	    if (HeliReached)
 	    {

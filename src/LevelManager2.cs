@@ -77,6 +77,8 @@ public class LevelManager2 : MonoBehaviour
 
     void Helireachedfun()
     {
+	    // Calls still queued after leaving the pad or after parking do nothing.
+	    if (!HeliReached) return;
 	    GameController._instance.parkingslider.gameObject.SetActive(true);
 	    if (HeliReached)
 	    {

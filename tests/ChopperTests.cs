@@ -119,7 +119,7 @@ public class ChopperTests : SceneTest
 		AudioSource crash = chopper.EngineCrash.GetComponent<AudioSource>();
 		Assert.Same(chopper.EngineCrashSound, crash.clip);
 		Assert.True(crash.isPlaying);
-		PlayerLoop.Run(1.6f);
+		PlayerLoop.Run(chopper.EngineCrashSound.length / crash.pitch + 0.1f);
 		Assert.False(chopper.EngineCrash);
 	}
 

@@ -97,6 +97,12 @@ public class LevelTests : SceneTest
 		Assert.False(game.Arrow.activeSelf || game.Controls[0].activeSelf || game.Panels[6].activeSelf);
 		Assert.True(game.Levels[0].transform.GetChild(1).gameObject.activeSelf);
 		Assert.False(game.Levels[0].transform.GetChild(0).gameObject.activeSelf);
+
+		Play(1);
+		ParkOnPad();
+		PlayerLoop.Run(3.5f);
+		Assert.True(game.Panels[2].activeSelf);
+		Assert.Equal(500, PlayerPrefs.GetInt("Score"));
 	}
 
 	[Fact]
@@ -112,6 +118,9 @@ public class LevelTests : SceneTest
 		Assert.Same(game.Cagesound, game.SourceAudio.lastOneShot);
 		Vector3 ropePoint = game.ropes[0].transform.position;
 		Assert.Equal(ropePoint.y - 5, cage.transform.position.y, 3);
+		PlayerLoop.Run(3.5f);
+		Assert.True(game.bucketattached && game.Panels[2].activeSelf);
+		Assert.Equal(250, PlayerPrefs.GetInt("Score"));
 
 		Load(0);
 		cage = game.Cagepos[0];

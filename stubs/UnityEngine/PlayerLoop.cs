@@ -22,11 +22,17 @@ namespace UnityEngine
 			public Object owner;
 			public double due;
 			public Action action;
+			public string name;
 		}
 
-		internal static void Schedule(int kind, Object owner, float delay, Action action)
+		internal static void Schedule(int kind, Object owner, float delay, Action action, string name = null)
 		{
-			timers.Add(new Timer { kind = kind, owner = owner, due = clock + delay, frame = Time.frameCount, action = action });
+			timers.Add(new Timer { kind = kind, owner = owner, due = clock + delay, frame = Time.frameCount, action = action, name = name });
+		}
+
+		internal static bool Pending(Object owner, string name)
+		{
+			return timers.Any(t => t.owner == owner && t.name == name);
 		}
 
 		// Empties the scene and builds scene index with the builder registered in Application.scenes.
