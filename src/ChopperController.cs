@@ -136,7 +136,7 @@ public class ChopperController : MonoBehaviour
 		}
 		if (GroundSmoke)
 		{
-			_groundSmoke = Instantiate(GroundSmoke, Vector3.zero, Quaternion.identity) as ParticleEmitter;
+			_groundSmoke = Instantiate(GroundSmoke, Vector3.zero, Quaternion.identity);
 		}
 		yield return new WaitForSeconds (engineBootTime);
 		if (EngineIdleSound)

@@ -31,7 +31,7 @@ public class HeliControls : MonoBehaviour
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		// This is a 2D raycast, so it only matches Collider2D objects named Forward, Backward,
 		// Right or Left.
-		RaycastHit2D raycasthit2D = Physics2D.Raycast((Vector2) ray.origin, (Vector2) ray.direction,Mathf.Infinity);
+		RaycastHit2D raycasthit2D = Physics2D.Raycast(ray.origin, ray.direction,Mathf.Infinity);
 		Debug.DrawRay(ray.origin,ray.direction * 50,Color.red);
 		if (raycasthit2D.collider != null)
 		{
