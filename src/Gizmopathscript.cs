@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Gizmopathscript : MonoBehaviour
 {
-    private Transform theArray;
+    private Transform pathRoot;
     public Color raycolor = Color.blue;
     public List<Transform> path_objs = new List<Transform>();
     private void OnDrawGizmos()
@@ -15,10 +15,10 @@ public class Gizmopathscript : MonoBehaviour
         Gizmos.color = raycolor;
         // Iterating a Transform walks its direct children, so the path uses only the first level
         // of children.
-        theArray = GetComponentInChildren<Transform>();
+        pathRoot = GetComponentInChildren<Transform>();
         path_objs.Clear();
 
-        foreach (Transform path_obj in theArray)
+        foreach (Transform path_obj in pathRoot)
         {
             if(path_obj != transform){
                 path_objs.Add(path_obj);
